@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Microsoft.Phone.Shell;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
@@ -788,7 +787,7 @@ namespace Blek
                             currentGameState = GameState.InGame;
                             levels.Visible = true;
                             levels.Enabled = true;
-                            if (Level.currentLevel == Level.LevelNumber.level0)
+                            if (Level.currentLevel == Level.LevelNumber.Level01)
                                 Level.currentLevelState = Level.LevelState.Help;
                             else
                                 Level.currentLevelState = Level.LevelState.InLevel;

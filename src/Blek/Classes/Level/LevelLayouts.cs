@@ -1,0 +1,7 @@
+namespace Blek
+{
+    public partial class Level
+    {
+        void loadLevels() { }
+    }
+}
