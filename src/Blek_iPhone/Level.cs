@@ -159,7 +159,14 @@ namespace Blek
                                 GameSettings.allowCheckingTryBuy = true;
                             }
                             else
+                            {
                                 currentLevel = currentLevel + 1;
+                                if ((int)currentLevel > Game1.CurrentLevel)
+                                {
+                                    Game1.CurrentLevel = (int)currentLevel;
+                                    SaveProgress();
+                                }
+                            }
 
                             resetLevels();
                         }
