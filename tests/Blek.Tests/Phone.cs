@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.IO.IsolatedStorage;
 using System.Reflection;
 using System.Threading;
@@ -24,7 +25,7 @@ namespace Blek.Tests
         internal static Game1 Game { get { Launch(); return game; } }
         internal static PhoneInput Input { get { Launch(); return input; } }
 
-        static void Launch()
+        internal static void Launch()
         {
             if (thread != null)
                 return;
@@ -110,6 +111,25 @@ namespace Blek.Tests
             }
             Input.Touch(TouchLocationState.Released, start + step * points);
             Step();
+        }
+
+        internal static string Said(Action action)
+        {
+            TextWriter console = Console.Out;
+            StringWriter said = new StringWriter();
+            Console.SetOut(said);
+            try { action(); }
+            finally { Console.SetOut(console); }
+            return said.ToString();
+        }
+
+        // the game asked to quit: asked, not done, so that the next test has a game
+        internal static bool ExitAsked()
+        {
+            FieldInfo field = typeof(Microsoft.Xna.Framework.Game).GetField("_shouldExit", BindingFlags.Instance | BindingFlags.NonPublic);
+            bool asked = (bool)field.GetValue(Game);
+            field.SetValue(Game, false);
+            return asked;
         }
 
         internal static void Back()
