@@ -31,8 +31,8 @@ namespace Blek.Tests
             Step(5);
         }
 
-        // from the menu through the level select into level 1, past its help pages
-        internal static void EnterLevel(Level.LevelNumber number)
+        // from the menu through the level select into level 1, which opens on its help pages
+        internal static void OpenLevelOne()
         {
             Menu();
             Tap(715, 240);
@@ -40,6 +40,13 @@ namespace Blek.Tests
             Tap(615, 155);
             for (int i = 0; i < 100 && Game.currentGameState != Game1.GameState.InGame; i++)
                 Step();
+            Step();
+        }
+
+        // past the help pages of level 1 into the level
+        internal static void EnterLevel(Level.LevelNumber number)
+        {
+            OpenLevelOne();
             Tap(400, 240);
             Tap(400, 240);
             Tap(400, 240);
@@ -184,6 +191,7 @@ namespace Blek.Tests
         public void Start()
         {
             Menu();
+            Assert.Equal(2, LevelAtStart);
             Assert.True(Field<bool>(Game, "DrawInk"));
             Assert.Equal(Game1.GameState.Start, Game.currentGameState);
             Assert.Equal(Level.LevelState.StartLevel, Level.currentLevelState);
@@ -250,11 +258,7 @@ namespace Blek.Tests
         [Fact]
         public void HowToPlay()
         {
-            Menu();
-            Tap(715, 240);
-            Step(25);
-            Tap(615, 155);
-            Step(60);
+            OpenLevelOne();
             Assert.Equal(Level.LevelState.Help, Level.currentLevelState);
             Tap(400, 240);
             Tap(400, 240);
@@ -404,11 +408,7 @@ namespace Blek.Tests
             Back();
             Back();
             Assert.Equal(Game1.GameState.Start, Game.currentGameState);
-            Menu();
-            Tap(715, 240);
-            Step(25);
-            Tap(615, 155);
-            Step(60);
+            OpenLevelOne();
             Assert.Equal(Level.LevelState.Help, Level.currentLevelState);
             Back();
             Assert.Equal(Game1.GameState.Start, Game.currentGameState);

@@ -22,6 +22,7 @@ namespace Blek.Tests
         static readonly SemaphoreSlim toGame = new SemaphoreSlim(0), toTest = new SemaphoreSlim(0);
         static Exception failure;
 
+        internal static int LevelAtStart;
         internal static Game1 Game { get { Launch(); return game; } }
         internal static PhoneInput Input { get { Launch(); return input; } }
 
@@ -32,6 +33,9 @@ namespace Blek.Tests
             IsolatedStorageFile store = IsolatedStorageFile.GetUserStoreForApplication();
             foreach (string file in store.GetFileNames("*"))
                 store.DeleteFile(file);
+            // a player who has unlocked level 3
+            using (Stream stream = store.CreateFile("InkFiles\\CurrentLevel.save"))
+                stream.Write(BitConverter.GetBytes(2), 0, 4);
             thread = new Thread(() =>
             {
                 try
@@ -52,6 +56,7 @@ namespace Blek.Tests
             thread.IsBackground = true;
             thread.Start();
             Wait();
+            LevelAtStart = Game1.CurrentLevel;
         }
 
         static Action work;
