@@ -279,7 +279,7 @@ namespace Blek.Tests
             Assert.Equal(90, rows.Length);
             OnGame(() =>
             {
-                ContentManager content = new ContentManager(Game.Services, Game.Content.RootDirectory);
+                ContentManager content = Game.Content;
                 foreach (string row in rows)
                 {
                     string[] cells = row.Split('|').Select(c => c.Trim()).ToArray();
@@ -296,7 +296,6 @@ namespace Blek.Tests
                             Assert.Equal(size, texture.Width + "x" + texture.Height);
                     }
                 }
-                content.Unload();
             });
         }
     }

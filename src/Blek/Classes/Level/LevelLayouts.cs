@@ -19,8 +19,6 @@ namespace Blek
             levelcompletedCounter = 0;
             BlackCollision = false;
             levelFailedCounter = 0;
-            expPlayCounter = 0;
-            InvrseExpCounter = false;
 
             LevelTextString = "Level " + ((int)currentLevel + 1);
 
