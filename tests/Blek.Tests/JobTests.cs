@@ -341,6 +341,7 @@ namespace Blek.Tests
         [Fact]
         public void Progress()
         {
+            Launch();
             Game1.CurrentLevel = 0;
             Win(Level.LevelNumber.Level01);
             Assert.True(PlayUntilWon());
@@ -437,6 +438,7 @@ namespace Blek.Tests
         [Fact]
         public void Trial()
         {
+            Launch();
             Assert.True(GameSettings.isTrial);
             Game1.CurrentLevel = 9;
             Win(Level.LevelNumber.Level10);
