@@ -244,6 +244,7 @@ namespace Blek.Tests
         {
             Menu();
             Game1.CurrentLevel = 0;
+            Level.SaveProgress();
             Tap(715, 240);
             Step(25);
             Tap(685, 155);
@@ -343,6 +344,7 @@ namespace Blek.Tests
         {
             Launch();
             Game1.CurrentLevel = 0;
+            Level.SaveProgress();
             Win(Level.LevelNumber.Level01);
             Assert.True(PlayUntilWon());
             Assert.Equal(1, Game1.CurrentLevel);
@@ -441,11 +443,13 @@ namespace Blek.Tests
             Launch();
             Assert.True(GameSettings.isTrial);
             Game1.CurrentLevel = 9;
+            Level.SaveProgress();
             Win(Level.LevelNumber.Level10);
             string said = Said(() => PlayUntilWon());
             Assert.Contains("buy page", said);
             Assert.Equal(Game1.GameState.Start, Game.currentGameState);
             Assert.Equal(9, Game1.CurrentLevel);
+            Assert.Equal(9, Saved("CurrentLevel"));
             Guide.IsTrialMode = false;
             Menu();
             Tap(715, 240);
