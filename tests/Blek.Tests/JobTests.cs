@@ -64,24 +64,21 @@ namespace Blek.Tests
         // draws a straight stroke until it touches a circle, and lifts the finger
         internal static void StrokeToCircle(Vector2 start, Vector2 step)
         {
-            Input.Touch(TouchLocationState.Pressed, start);
-            Step();
-            int i = 1;
-            for (; i < 300 && !Player.Repeate; i++)
-            {
-                Input.Touch(TouchLocationState.Moved, start + step * i);
+            Stroke(start, step, 300, () => Player.Repeate);
+        }
+
+        // plays on until every circle of the level is popped
+        internal static bool PlayUntilCompleted(int updates)
+        {
+            for (int i = 0; i < updates && !Field<bool>(Level, "LevelCompleated"); i++)
                 Step();
-            }
-            Input.Touch(TouchLocationState.Released, start + step * i);
-            Step();
+            return Field<bool>(Level, "LevelCompleated");
         }
 
         // plays on until the level is won and the next one is loaded, or the ink is gone
         internal static bool PlayUntilWon(int updates = 1500)
         {
-            for (int i = 0; i < updates && !Field<bool>(Level, "LevelCompleated"); i++)
-                Step();
-            bool won = Field<bool>(Level, "LevelCompleated");
+            bool won = PlayUntilCompleted(updates);
             Step(32);
             return won;
         }
@@ -303,8 +300,7 @@ namespace Blek.Tests
         public void Bullets()
         {
             Win(Level.LevelNumber.Level19);
-            for (int i = 0; i < 300 && !Field<bool>(Level, "LevelCompleated"); i++)
-                Step();
+            PlayUntilCompleted(300);
             AutomatedSprite bullet = Field<List<AutomatedSprite>>(Level, "LevelBullets")[0];
             Assert.True(bullet.Fired);
             Assert.Same(Field<Texture2D>(Level, "CircleOrange10"), bullet.gettexture());
@@ -316,8 +312,7 @@ namespace Blek.Tests
         public void RotatingBullets()
         {
             Win(Level.LevelNumber.Level30);
-            for (int i = 0; i < 300 && !Field<bool>(Level, "LevelCompleated"); i++)
-                Step();
+            PlayUntilCompleted(300);
             List<RotatingBullets> bullets = Field<List<RotatingBullets>>(Level, "LevelRotatingBullets");
             Assert.All(bullets, b => Assert.True(b.Fired));
             Assert.Contains(bullets.GetRange(8, 8), b => b.GetPosition.X < -9000);

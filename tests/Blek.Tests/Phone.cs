@@ -104,17 +104,18 @@ namespace Blek.Tests
             Step(2);
         }
 
-        // draws a straight stroke, one point an update, and lifts the finger
-        internal static void Stroke(Vector2 start, Vector2 step, int points)
+        // draws a straight stroke, one point an update, and lifts the finger after the points, or once until holds
+        internal static void Stroke(Vector2 start, Vector2 step, int points, Func<bool> until = null)
         {
             Input.Touch(TouchLocationState.Pressed, start);
             Step();
-            for (int i = 1; i < points; i++)
+            int i = 1;
+            for (; i < points && (until == null || !until()); i++)
             {
                 Input.Touch(TouchLocationState.Moved, start + step * i);
                 Step();
             }
-            Input.Touch(TouchLocationState.Released, start + step * points);
+            Input.Touch(TouchLocationState.Released, start + step * i);
             Step();
         }
 

@@ -175,8 +175,7 @@ namespace Blek.Tests
         public void ResetLevelDesignPutsBulletsAndCirclesBack()
         {
             JobTests.Win(Level.LevelNumber.Level29);
-            for (int i = 0; i < 300 && !Field<bool>(Level, "LevelCompleated"); i++)
-                Step();
+            JobTests.PlayUntilCompleted(300);
             List<RotatingBullets> rotating = Field<List<RotatingBullets>>(Level, "LevelRotatingBullets");
             Assert.All(rotating, b => Assert.True(b.Fired));
             Level.ResetLevelDesign();
