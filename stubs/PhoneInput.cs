@@ -25,6 +25,7 @@ namespace Blek
         IntPtr controller;
         int touchId;
         bool mouseDown;
+        Vector2 mousePosition;
         bool escapeDown;
         bool backPressed;
 
@@ -52,9 +53,12 @@ namespace Blek
         {
             MouseState mouse = Mouse.GetState();
             bool down = mouse.LeftButton == ButtonState.Pressed;
-            if (down || mouseDown)
-                Touch(!down ? TouchLocationState.Released : mouseDown ? TouchLocationState.Moved : TouchLocationState.Pressed, new Vector2(mouse.X, mouse.Y));
+            Vector2 position = new Vector2(mouse.X, mouse.Y);
+            // a finger held still makes no move, so a held button feeds Moved only when the mouse has moved
+            if (down != mouseDown || (down && position != mousePosition))
+                Touch(!down ? TouchLocationState.Released : mouseDown ? TouchLocationState.Moved : TouchLocationState.Pressed, position);
             mouseDown = down;
+            mousePosition = position;
 
             bool escape = Keyboard.GetState().IsKeyDown(Keys.Escape);
             if (escape && !escapeDown)
