@@ -1136,7 +1136,7 @@ namespace Blek
         }
         public void LoadSettings()
         {
-            IsolatedStorageFile storage = IsolatedStorageFile.GetUserStoreForApplication();
+            using IsolatedStorageFile storage = IsolatedStorageFile.GetUserStoreForApplication();
             int soundAN = 1;
             int fingerMAN = 0;
 
@@ -1205,7 +1205,7 @@ namespace Blek
         public void SaveSettings()
         {
 
-            IsolatedStorageFile storage = IsolatedStorageFile.GetUserStoreForApplication();
+            using IsolatedStorageFile storage = IsolatedStorageFile.GetUserStoreForApplication();
             int soundAN = 1;
             if (GameSettings.sound)
                 soundAN = 1;

@@ -664,7 +664,7 @@ namespace Blek
         // saves the current level
         public void SaveProgress()
         {
-            IsolatedStorageFile IFile = IsolatedStorageFile.GetUserStoreForApplication();
+            using IsolatedStorageFile IFile = IsolatedStorageFile.GetUserStoreForApplication();
 
             using (IsolatedStorageFileStream fs = IFile.CreateFile("InkFiles\\CurrentLevel.save"))
             {
@@ -816,7 +816,7 @@ namespace Blek
         // saves wheather player is using sound or silence, and the finger mode
         public void SaveSettings()
         {
-            IsolatedStorageFile IFile = IsolatedStorageFile.GetUserStoreForApplication();
+            using IsolatedStorageFile IFile = IsolatedStorageFile.GetUserStoreForApplication();
 
             int soundToInt = 1;
             int FingerModeToInt = 1;

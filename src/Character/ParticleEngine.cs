@@ -38,16 +38,13 @@ namespace Blek
 
         public void setSpeed(float speed)
         {
-            foreach (Particle p in particles)
-            {
-                Velocity = new Vector2(0f, speed);
-            }
+            Velocity = new Vector2(0f, speed);
         }
         public void setSpeed(float speed,string Color)
         {
+            Velocity = new Vector2(0f, speed);
             foreach (Particle p in particles)
             {
-                Velocity = new Vector2(0f, speed);
                 p.Velocity = new Vector2(0f, speed);
             }
         }

@@ -151,6 +151,7 @@ namespace Blek
             ) 
         {
             this.scale = scale;
+            this.originalScale = scale;
             this.HitsToKill = HitsToKill;
         }
 
@@ -204,7 +205,7 @@ namespace Blek
         {
             get
             {
-                return new Rectangle((int)(position.X + frameSize.X/4), (int)(position.Y + frameSize.Y/4), frameSize.X/2, frameSize.Y/2);
+                return new Rectangle((int)(position.X + (int)(frameSize.X * scale)/4), (int)(position.Y + (int)(frameSize.Y * scale)/4), (int)(frameSize.X * scale)/2, (int)(frameSize.Y * scale)/2);
             }
         }
 
@@ -215,13 +216,13 @@ namespace Blek
         {
             get
             {
-                return new Rectangle((int)position.X, (int)position.Y, frameSize.X, frameSize.Y);
+                return new Rectangle((int)position.X, (int)position.Y, (int)(frameSize.X * scale), (int)(frameSize.Y * scale));
             }
         }
 
         public bool IsOutOfBounds(Rectangle clientRect)
         {
-            if (this.position.Y > 999)
+            if (!clientRect.Intersects(collisionRectangle))
                 return true;
             else
                 return false;

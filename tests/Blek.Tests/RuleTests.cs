@@ -169,6 +169,15 @@ namespace Blek.Tests
             Assert.False(circles[0].ifHitted);
             Input.Touch(TouchLocationState.Released, new Vector2(100, 400));
             Step();
+
+            // a circle built at half scale grows from half scale again after its scale is reset
+            AutomatedCircles half = new AutomatedCircles(null, new Vector2(100, 100), new Point(70, 70), 0, new Point(1, 1), new Point(1, 1), Vector2.Zero, "", 0, 0.5f, 0);
+            half.Update(frame, Rectangle.Empty);
+            half.ifHitted = true;
+            half.Update(frame, Rectangle.Empty);
+            half.ResetScale();
+            half.Update(frame, Rectangle.Empty);
+            Assert.Equal(114, half.GetPosition.X, 3);
         }
 
         [Fact]
