@@ -205,7 +205,7 @@ namespace Blek
         {
             get
             {
-                return new Rectangle((int)(position.X + (int)(frameSize.X * scale)/4), (int)(position.Y + (int)(frameSize.Y * scale)/4), (int)(frameSize.X * scale)/2, (int)(frameSize.Y * scale)/2);
+                return new Rectangle((int)(position.X + collisionRectangle.Width/4), (int)(position.Y + collisionRectangle.Height/4), collisionRectangle.Width/2, collisionRectangle.Height/2);
             }
         }
 
