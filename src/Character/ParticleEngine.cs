@@ -95,7 +95,7 @@ namespace Blek
                     {
                         if (ttlCounter == particles[i].TTL)
                         {
-                            particles[i].Size = (float)(ttlCounter * (1f / ttl));
+                            particles[i].Size = ttlCounter * (1f / ttl);
                         }
                     }
                 }

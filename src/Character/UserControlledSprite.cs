@@ -318,7 +318,7 @@ namespace Blek
 
         protected Rectangle PauseBTN()
         {
-            return new Rectangle((int)(750), (int)(10), 25, 30);
+            return new Rectangle(750, 10, 25, 30);
         }
 
 

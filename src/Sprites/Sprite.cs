@@ -186,16 +186,16 @@ namespace Blek
         {
             spriteBatch.Draw(textureImage, position,
                 new Rectangle(currentFrame.X * frameSize.X,
-                (int)currentFrame.Y * frameSize.Y,
-                (int)frameSize.X, (int)frameSize.Y), new Color(255, 255, 255, _Alpha), 0f, Vector2.Zero, scale, SpriteEffects.None, 0f);
+                currentFrame.Y * frameSize.Y,
+                frameSize.X, frameSize.Y), new Color(255, 255, 255, _Alpha), 0f, Vector2.Zero, scale, SpriteEffects.None, 0f);
         }
 
         public virtual void Draw(GameTime gameTime, SpriteBatch spriteBatch, int Alpha)
         {
             spriteBatch.Draw(textureImage, position,
                 new Rectangle(currentFrame.X * frameSize.X,
-                (int)currentFrame.Y * frameSize.Y,
-                (int)frameSize.X, (int)frameSize.Y), new Color(255, 255, 255, Alpha), 0f, Vector2.Zero, scale, SpriteEffects.None, 0f);
+                currentFrame.Y * frameSize.Y,
+                frameSize.X, frameSize.Y), new Color(255, 255, 255, Alpha), 0f, Vector2.Zero, scale, SpriteEffects.None, 0f);
         }
 
         /// <summary>
