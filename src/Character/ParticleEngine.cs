@@ -13,7 +13,7 @@ namespace Blek
         public Vector2 EmitterLocation { get; set; }
         public Vector2 PrevEmitterLocation { get; set; }
 
-        public List<Vector2> Particles10Positions;
+        public List<Vector2> ParticlesPositions;
 
         private Vector2 Velocity;
         private List<Particle> particles;
@@ -49,9 +49,9 @@ namespace Blek
             }
         }
 
-        private void calculate10Locations()
+        private void calculateLocations()
         {
-            Particles10Positions = new List<Vector2>();
+            ParticlesPositions = new List<Vector2>();
             float dx = EmitterLocation.X - PrevEmitterLocation.X;
             float dy = EmitterLocation.Y - PrevEmitterLocation.Y;
 
@@ -59,7 +59,7 @@ namespace Blek
             {
                 for (int i = 1; i <= 50; i++)
                 {
-                    Particles10Positions.Add(EmitterLocation);
+                    ParticlesPositions.Add(EmitterLocation);
                 }
                 return;
             }
@@ -67,18 +67,18 @@ namespace Blek
             dy = dy / 50;
             for (int i = 1; i <= 50; i++)
             {
-                Particles10Positions.Add(new Vector2(PrevEmitterLocation.X + (i * dx), PrevEmitterLocation.Y + (i * dy)));
+                ParticlesPositions.Add(new Vector2(PrevEmitterLocation.X + (i * dx), PrevEmitterLocation.Y + (i * dy)));
             }
         }
 
         public void Update()
         {
             int total_particles = 50;
-            calculate10Locations();
+            calculateLocations();
             if (!isRemoving)
                 for (int i = 0; i < total_particles; i++)
                 {
-                    particles.Add(GenerateNewParticle(255, 255, 255, 255, Particles10Positions[i], ttl - i));
+                    particles.Add(GenerateNewParticle(255, 255, 255, 255, ParticlesPositions[i], ttl - i));
                 }
 
             for (int i = 0; i < particles.Count; i++)

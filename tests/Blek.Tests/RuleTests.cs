@@ -87,14 +87,14 @@ namespace Blek.Tests
             ink.PrevEmitterLocation = new Vector2(0, 0);
             ink.EmitterLocation = new Vector2(100, 50);
             ink.Update();
-            Assert.Equal(new Vector2(2, 1), ink.Particles10Positions[0]);
-            Assert.Equal(new Vector2(100, 50), ink.Particles10Positions[49]);
+            Assert.Equal(new Vector2(2, 1), ink.ParticlesPositions[0]);
+            Assert.Equal(new Vector2(100, 50), ink.ParticlesPositions[49]);
             List<Particle> particles = Field<List<Particle>>(ink, "particles");
             Assert.Equal(50, particles.Count);
 
             ink.EmitterLocation = new Vector2(600, 50);
             ink.Update();
-            Assert.All(ink.Particles10Positions, p => Assert.Equal(new Vector2(600, 50), p));
+            Assert.All(ink.ParticlesPositions, p => Assert.Equal(new Vector2(600, 50), p));
 
             for (int i = 0; i < 40; i++)
                 ink.Update();
