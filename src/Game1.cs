@@ -74,7 +74,7 @@ namespace Blek
         AutomatedCircles StartBTN;
 
         public static int CurrentLevel = 0;
-        AutomatedSprite LevelBlackLayer;
+        AutomatedSprite LevelWhiteLayer;
         AutomatedSprite LevelBTNInterface;
         Texture2D LevelBTNLockedTexture;
         Texture2D LevelBTNUnlockedTexture;
@@ -213,7 +213,7 @@ namespace Blek
 
             LoadLevelsButtons();
 
-            LevelBlackLayer = new AutomatedSprite
+            LevelWhiteLayer = new AutomatedSprite
                (Content.Load<Texture2D>(@"Images\Stages\LevelsWhiteLayer"),
                new Vector2(800, 0), new Point(240, 1550), 0, new Point(1, 1), new Point(1, 1),
                new Vector2(0, 0), "", 0);
@@ -760,7 +760,7 @@ namespace Blek
                     }
                     if (!NewGameAnimationStarted)
                     {
-                        LevelBlackLayer.setPosition(800 - moveLeft, LevelBlackLayer.GetPosition.Y);
+                        LevelWhiteLayer.setPosition(800 - moveLeft, LevelWhiteLayer.GetPosition.Y);
                         LevelBTNInterface.setPosition(810 - moveLeft, LevelBTNInterface.GetPosition.Y);
 
                         for (int i = 0; i < LevelsBTNList.Count(); i++)
@@ -825,10 +825,10 @@ namespace Blek
                     //Move the Manu Up
                     if (Up)
                     {
-                        if (LevelBlackLayer.GetPosition.Y > -1100)
+                        if (LevelWhiteLayer.GetPosition.Y > -1100)
                         {
                             easeMotion--;
-                            LevelBlackLayer.setPosition(LevelBlackLayer.GetPosition.X, (LevelBlackLayer.GetPosition.Y) - (easeMotion));
+                            LevelWhiteLayer.setPosition(LevelWhiteLayer.GetPosition.X, (LevelWhiteLayer.GetPosition.Y) - (easeMotion));
                             LevelBTNInterface.setPosition(LevelBTNInterface.GetPosition.X, (LevelBTNInterface.GetPosition.Y) - (easeMotion));
 
                             for (int i = 0; i < LevelsBTNList.Count(); i++)
@@ -850,10 +850,10 @@ namespace Blek
                     //Move the Menu Down
                     if (Down)
                     {
-                        if (LevelBlackLayer.GetPosition.Y < 0)
+                        if (LevelWhiteLayer.GetPosition.Y < 0)
                         {
                             easeMotion--;
-                            LevelBlackLayer.setPosition(LevelBlackLayer.GetPosition.X, (LevelBlackLayer.GetPosition.Y) + (easeMotion));
+                            LevelWhiteLayer.setPosition(LevelWhiteLayer.GetPosition.X, (LevelWhiteLayer.GetPosition.Y) + (easeMotion));
                             LevelBTNInterface.setPosition(LevelBTNInterface.GetPosition.X, (LevelBTNInterface.GetPosition.Y) + (easeMotion));
 
                             for (int i = 0; i < LevelsBTNList.Count(); i++)
@@ -873,7 +873,7 @@ namespace Blek
                             Down = false;
                     }
 
-                    LevelBlackLayer.Update(gameTime, Window.ClientBounds);
+                    LevelWhiteLayer.Update(gameTime, Window.ClientBounds);
 
                     foreach (AutomatedSprite L in LevelBTNBGLayer)
                         L.Update(gameTime, Window.ClientBounds);
@@ -1086,7 +1086,7 @@ namespace Blek
                         Ink.Draw(gameTime, spriteBatch);
                         player.Draw(gameTime, spriteBatch);
 
-                        LevelBlackLayer.Draw(gameTime, spriteBatch);
+                        LevelWhiteLayer.Draw(gameTime, spriteBatch);
 
                         foreach (AutomatedSprite L in LevelBTNBGLayer)
                             L.Draw(gameTime, spriteBatch);

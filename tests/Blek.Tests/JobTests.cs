@@ -214,7 +214,7 @@ namespace Blek.Tests
             Assert.Equal(Game1.GameState.LevelSelect, Game.currentGameState);
             Step(25);
             Assert.Equal(240, Field<int>(Game, "moveLeft"));
-            AutomatedSprite panel = Field<AutomatedSprite>(Game, "LevelBlackLayer");
+            AutomatedSprite panel = Field<AutomatedSprite>(Game, "LevelWhiteLayer");
             Stroke(new Vector2(650, 400), new Vector2(0, -15), 10);
             Step(30);
             Assert.True(panel.GetPosition.Y < 0);
